@@ -72,11 +72,9 @@ namespace UnityEngine
             Input.wasHeld = Input.mouseHeld;
             if (loading != null)
             {
-                if (loading.progress >= 0.9f)
-                {
-                    loading.isDone = true;
-                    pending = loading.scene;
-                }
+                // Done a frame after it reaches 0.9, and loaded the frame after that.
+                if (loading.isDone) pending = loading.scene;
+                if (loading.progress >= 0.9f) loading.isDone = true;
                 loading.progress = Math.Min(0.9f, loading.progress + 0.1f);
             }
             if (pending != null)
