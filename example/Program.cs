@@ -48,8 +48,8 @@ public static class Program
                 break;
             case "click":
                 var button = Find(rest)?.GetComponent<Button>();
-                if (button != null && button.enabled && button.gameObject.activeInHierarchy) button.onClick.Invoke();
-                Engine.Frame();
+                if (button != null && button.enabled && button.gameObject.activeInHierarchy) Engine.Frame(button.onClick.Invoke);
+                else Engine.Frame();
                 break;
             case "key":
                 Input.keys.Add(Enum.Parse<KeyCode>(words[1]));

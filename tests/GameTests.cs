@@ -176,6 +176,7 @@ public class GameTests
         Assert.Equal(2, PlayerPrefs.GetFloat("MaxScore_wy"));
         Assert.Contains("sprite spr2", Run("show Player"));
         Assert.False(Program.Find("DownButton").GetComponent<Button>().enabled);
+        Assert.Contains("scene 01 timeScale 1", Run("click Back", "wait 0.3", "show"));
     }
 
     [Fact]

@@ -20,7 +20,7 @@ namespace UnityEngine
         public static List<GameObject> objects = new List<GameObject>();
         internal static List<Invoke> invokes = new List<Invoke>();
         internal static List<Routine> coroutines = new List<Routine>();
-        internal static double now;
+        internal static double now, real;
         static int frame;
         internal static string pending;
         internal static AsyncOperation loading;
@@ -41,12 +41,14 @@ namespace UnityEngine
             build();
         }
 
-        // One frame of 0.02 s of scaled time.
-        public static void Frame()
+        // One frame of 0.02 s of scaled time; input the host gives runs in it, after its time is set.
+        public static void Frame(Action input = null)
         {
             frame++;
             Time.deltaTime = 0.02f * Time.timeScale;
             now += Time.deltaTime;
+            real += 0.02;
+            input?.Invoke();
             foreach (var b in Behaviours())
                 if (!b.started && Live(b))
                 {
@@ -67,7 +69,7 @@ namespace UnityEngine
             {
                 if (!coroutines.Contains(r) || r.frame == frame) continue;
                 if (!r.owner.gameObject.activeInHierarchy) coroutines.Remove(r);
-                else if (r.routine.Current is AsyncOperation a ? a.isDone : now >= r.until - 1e-9) Resume(r);
+                else if (r.routine.Current is AsyncOperation a ? a.isDone : (r.routine.Current is WaitForSecondsRealtime ? real : now) >= r.until - 1e-9) Resume(r);
             }
             Input.wasHeld = Input.mouseHeld;
             if (loading != null)
@@ -110,7 +112,7 @@ namespace UnityEngine
                 return;
             }
             r.frame = frame;
-            r.until = r.routine.Current is WaitForSeconds w ? now + w.seconds : 0;
+            r.until = r.routine.Current is WaitForSeconds w ? now + w.seconds : r.routine.Current is WaitForSecondsRealtime t ? real + t.seconds : 0;
         }
     }
 
@@ -123,6 +125,13 @@ namespace UnityEngine
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    // Counts unscaled time, so it runs on while the game is frozen.
+    public class WaitForSecondsRealtime
+    {
+        internal float seconds;
+        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
     }
 
     public class AsyncOperation
