@@ -84,6 +84,8 @@ public class Four_DestroyHat : MonoBehaviour {
                         {
                             if (n == zonggeshu - 1)
                             {
+                                // The bottom hat matched too, so the run is the whole stack.
+                                n++;
                                 for (int m = 0; m < n; m++)
                                 {
                                     Pool.Instance.DestroyObj(myList[i - 1 - m],0.5f);

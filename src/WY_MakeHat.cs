@@ -148,7 +148,7 @@ public class WY_MakeHat : MonoBehaviour
         for (int i = count - 1;i>-1;i--)
         {
             HatCircle.transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().sprite = sp;
-            yield return new WaitForSeconds(0.5f);
+            yield return new WaitForSecondsRealtime(0.5f);
         }
     }
     IEnumerator Wait3()
