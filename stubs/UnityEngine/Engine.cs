@@ -20,7 +20,7 @@ namespace UnityEngine
         public static List<GameObject> objects = new List<GameObject>();
         internal static List<Invoke> invokes = new List<Invoke>();
         internal static List<Routine> coroutines = new List<Routine>();
-        internal static double now, real;
+        internal static double now;
         static int frame;
         internal static string pending;
         internal static AsyncOperation loading;
@@ -47,7 +47,6 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = 0.02f * Time.timeScale;
             now += Time.deltaTime;
-            real += 0.02;
             input?.Invoke();
             foreach (var b in Behaviours())
                 if (!b.started && Live(b))
@@ -69,7 +68,7 @@ namespace UnityEngine
             {
                 if (!coroutines.Contains(r) || r.frame == frame) continue;
                 if (!r.owner.gameObject.activeInHierarchy) coroutines.Remove(r);
-                else if (r.routine.Current is AsyncOperation a ? a.isDone : (r.routine.Current is WaitForSecondsRealtime ? real : now) >= r.until - 1e-9) Resume(r);
+                else if (r.routine.Current is AsyncOperation a ? a.isDone : (r.routine.Current is WaitForSecondsRealtime ? frame * 0.02 : now) >= r.until - 1e-9) Resume(r);
             }
             Input.wasHeld = Input.mouseHeld;
             if (loading != null)
@@ -112,7 +111,7 @@ namespace UnityEngine
                 return;
             }
             r.frame = frame;
-            r.until = r.routine.Current is WaitForSeconds w ? now + w.seconds : r.routine.Current is WaitForSecondsRealtime t ? real + t.seconds : 0;
+            r.until = r.routine.Current is WaitForSeconds w ? now + w.seconds : r.routine.Current is WaitForSecondsRealtime t ? frame * 0.02 + t.seconds : 0;
         }
     }
 
