@@ -36,7 +36,7 @@ public class testLoading : MonoBehaviour {
         {
             progress = 100;
         }
-        progressSlider.value = (float)((progress) / 100.0f);        
+        progressSlider.value = progress / 100.0f;        
         tex.text = progress + "%";
         Debug.Log("loader" + progress);
     }
