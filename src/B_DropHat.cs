@@ -47,7 +47,7 @@ public class B_DropHat : MonoBehaviour {
     void MakeHat()
     {
         
-        // hat_x lies in [-border, border), with border 6.5 by default.
+        // hat_x lies in [-border, border], with border 6.5 by default.
         hat_x = Random.Range(-1 * border, border);
         point = new Vector3(hat_x, 7.5f, 0);
         endPoint = new Vector3(hat_x, -5.5f, 0);

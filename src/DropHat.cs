@@ -45,8 +45,7 @@ public class DropHat : MonoBehaviour {
         Clone.transform.position = point;
         //对克隆出来的头饰添加刚体组件开启物理碰撞
         Clone.AddComponent<Rigidbody>();
-        // The sprite sits on a child object, and sortingOrder 7 keeps hats drawn above the lower
-        // layers.
+        // sortingOrder 7 keeps hats drawn above the lower layers.
         Clone.GetComponentInChildren<SpriteRenderer>().sortingOrder = 7;
 
     }

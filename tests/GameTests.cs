@@ -1,4 +1,4 @@
-// One short test a job, playing the example host's own scenes through its commands.
+// Tests for each part of the game, playing the example host's own scenes through its commands.
 using System;
 using System.IO;
 using System.Linq;
